@@ -12,7 +12,7 @@ public static class Level
         Engine.buildScene = sceneName => Build();
         Engine.Load("Level");
         // The first frame runs before the player can act.
-        Engine.Frame(1f / 30f);
+        Engine.Frame();
     }
 
     static void Build()

@@ -77,7 +77,7 @@ public static class Host
             if (w[0] != "wait")
             {
                 // An input arrives in a frame.
-                Engine.Frame(1f / 30f);
+                Engine.Frame();
             }
         }
         catch (Exception e) when (e is FormatException || e is ArgumentException || e is TargetParameterCountException)

@@ -16,7 +16,7 @@ public class PlayerTests
         int health = pc.healthCurrent;
         while (pc.airCurrent == air && pc.healthCurrent == health)
         {
-            Engine.Frame(1f / 30f);
+            Engine.Frame();
         }
     }
 

@@ -16,6 +16,9 @@ namespace UnityEngine
 
         public static Action<string> buildScene;
 
+        // Frames run at a fixed rate.
+        const int FramesPerSecond = 30;
+
         public static void Load(string sceneName)
         {
             foreach (GameObject g in scene.ToArray())
@@ -34,9 +37,9 @@ namespace UnityEngine
             }
         }
 
-        public static void Frame(float deltaTime)
+        public static void Frame()
         {
-            Time.deltaTime = deltaTime;
+            Time.deltaTime = 1f / FramesPerSecond;
             List<MonoBehaviour> live = new List<MonoBehaviour>(Object.FindObjectsOfType<MonoBehaviour>());
             foreach (MonoBehaviour m in live)
             {
@@ -55,12 +58,12 @@ namespace UnityEngine
             }
         }
 
-        // Runs the frames of the given number of seconds at 30 frames a second.
+        // Runs the frames of the given number of seconds.
         public static void Run(float seconds)
         {
-            for (int i = 0; i < Math.Round(seconds * 30); i++)
+            for (int i = 0; i < Math.Round(seconds * FramesPerSecond); i++)
             {
-                Frame(1f / 30f);
+                Frame();
             }
         }
     }
