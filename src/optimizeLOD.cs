@@ -17,7 +17,7 @@ public class optimizeLOD : MonoBehaviour
 
     void Update()
     {
-        if (on == true)
+        if (on == true && g.Length > 0)
         {
             // Checks five objects per frame in a rolling round-robin, which keeps each frame's
             // cost fixed; objects beyond dist are deactivated and reactivated once within range.
