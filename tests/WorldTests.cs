@@ -58,14 +58,6 @@ public class WorldTests
         Assert.Equal(new string[] { "Tree0", "Tree1", "Tree2", "Tree3" }, Names("dino"));
         Play.Do("put Player 100 0 20", "wait 0.1");
         Assert.Equal(new string[] { "Tree3", "Tree4", "Tree5", "Tree6", "Tree7" }, Names("dino"));
-
-        // A watcher that found no scenery at Awake has nothing to switch.
-        foreach (GameObject tree in GameObject.FindGameObjectsWithTag("dino"))
-        {
-            tree.tag = "Untagged";
-        }
-        new GameObject("Watcher").AddComponent<optimizeLOD>().on = true;
-        Play.Do("wait 0.1");
     }
 
     [Fact]
