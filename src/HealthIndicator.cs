@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class HealthIndicator : MonoBehaviour
 {
-    GameObject p;
+    GameObject cameraObject;
     public BotController botc;
     public GameObject[] ind;
     public GameObject[] indb;
@@ -10,7 +10,7 @@ public class HealthIndicator : MonoBehaviour
 
     void Awake()
     {
-        p = GameObject.Find("Camera");
+        cameraObject = GameObject.Find("Camera");
     }
 
     void Update()
@@ -32,6 +32,6 @@ public class HealthIndicator : MonoBehaviour
             }
         }
         // Turns the bar to face the object named "Camera" every frame.
-        transform.LookAt(p.transform.position);
+        transform.LookAt(cameraObject.transform.position);
     }
 }

@@ -4,7 +4,7 @@ public class optimizeLOD : MonoBehaviour
 {
     public float dist;
     public bool on;
-    int x;
+    int index;
     GameObject [] g;
     Vector3 vdist;
 
@@ -24,28 +24,28 @@ public class optimizeLOD : MonoBehaviour
             for (int i = 1; i <= 5; i++)
             {
 
-                x += 1;
-                if (x >= g.Length)
+                index += 1;
+                if (index >= g.Length)
                 {
-                    x = 0;
+                    index = 0;
                 }
                 // Destroyed entries compare equal to null under Unity's rules and are skipped.
-                if (g[x] != null)
+                if (g[index] != null)
                 {
-                    vdist = g[x].transform.position - transform.position;
+                    vdist = g[index].transform.position - transform.position;
 
-                    if ( g[x].activeSelf == true)
+                    if ( g[index].activeSelf == true)
                     {
                         if (vdist.magnitude >= dist)
                         {
-                            g[x].SetActive(false);
+                            g[index].SetActive(false);
                         }
                     }
                     else
                     {
                         if (vdist.magnitude <= dist)
                         {
-                            g[x].SetActive(true);
+                            g[index].SetActive(true);
                         }
                     }
                 }
