@@ -19,7 +19,7 @@ public class HealthIndicator : MonoBehaviour
         {
             // Health ratio scaled to 0..10 minus 0.1, so segment i lights only when health exceeds
             // i tenths; at 50/100 proc is 4.9 and segments 0-4 show.
-            proc = (float)botc.healthCurrent / (float)botc.healthMax * 10f - 0.1f;
+            proc = (float)botc.healthCurrent / botc.healthMax * 10f - 0.1f;
             if (proc > i)
             {
                 ind[i].SetActive(true);

@@ -326,10 +326,7 @@ public class PlayerController : MonoBehaviour
             oot = 0;
         }
 
-        Vector3 v;
-        v = player.transform.position; 
-
-        if (v.y <= -1.5f) //Вода
+        if (player.transform.position.y <= -1.5f) //Вода
         {
             if (oot == 0)
             {
